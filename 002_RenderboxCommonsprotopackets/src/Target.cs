@@ -1,0 +1,7 @@
+namespace RenderboxCommons.proto_packets;
+
+public enum Target
+{
+    Overlay,
+    Monitor
+}
