@@ -8,7 +8,7 @@ public class MonitorTests
     public void PrintsEveryKindOfPacketUntilEnter()
     {
         using var monitor = new ProgramRun("RenderBoxMonitor.dll");
-        // A kind that the Communicator does not know is skipped: the timer's line comes next.
+        // A kind that the Communicator does not know is skipped, and receiving goes on.
         monitor.Send("[\"Unknown\", [1]]");
         monitor.Send("[\"Timer\", [2, 125]]");
         monitor.WaitFor("Timer => (125, Working)");
