@@ -18,6 +18,8 @@ public class MonitorTests
         monitor.WaitFor("Notification => ([Overlay, Monitor], \"text\")");
         monitor.Send("[\"Notification\", [[], \"none\"]]");
         monitor.WaitFor("Notification => ([], \"none\")");
+        monitor.Send("[\"Notification\", [null, \"nobody\"]]");
+        monitor.WaitFor("Notification => ([], \"nobody\")");
         monitor.Send("[\"TeamsUpdate\", [[\"Red\", [[200, 0, 0, 255], [255, 255, 255, 255]]]]]");
         monitor.WaitFor("Teams => (Red [card 200,0,0,255; content 255,255,255,255], Red [card 200,0,0,255; content 255,255,255,255])");
         monitor.Send("[\"ScoreUpdate\", [1, 2, 3, 4, 5, 15]]");

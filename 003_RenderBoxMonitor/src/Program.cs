@@ -41,7 +41,7 @@ public static class Program
 	private static string ListAsString(List<Target> list)
 	{
 		var result = new StringBuilder("[");
-		foreach (var target in list)
+		foreach (var target in list ?? [])
 		{
 			result.Append($"{target.ToString()}, ");
 		}
